@@ -233,7 +233,7 @@ public sealed partial class MainWindow : MahApps.Metro.Controls.MetroWindow
             ptrDllHandle = LoadLibrary("DotNetSecuris.dll");
             if (ptrDllHandle == IntPtr.Zero)
             {
-                ptrDllHandle = LoadLibrary(System.IO.Path.GetDirectoryName(this.GetType().Assembly.Location) + "DotNetSecuris.dll");
+                ptrDllHandle = LoadLibrary(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(this.GetType().Assembly.Location), "DotNetSecuris.dll"));
             }
             if (ptrDllHandle != IntPtr.Zero)
             {
