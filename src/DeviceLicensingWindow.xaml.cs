@@ -23,14 +23,12 @@ public sealed partial class DeviceLicensingWindow : MahApps.Metro.Controls.Metro
     /// <param name="msg">Message instance.</param>
     private void OnOpenSingleFile(Telbezo.DeviceFlashing.Messages.OpenSingleFileMessage msg)
     {
-        var result = true;
         var dialog = new Microsoft.Win32.OpenFileDialog();
         dialog.Filter = msg.Filter;
         dialog.CheckFileExists = msg.CheckFileExists;
         dialog.InitialDirectory = msg.InitialDirectory;
         dialog.Title = msg.Title;
-        var showResult = dialog.ShowDialog();
-        if (showResult.GetValueOrDefault() == result && showResult != null)
+        if (dialog.ShowDialog() == true)
         {
             msg.Execute(dialog.FileName);
         }

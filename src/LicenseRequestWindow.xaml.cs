@@ -21,14 +21,12 @@ public sealed partial class LicenseRequestWindow : MahApps.Metro.Controls.MetroW
     /// <param name="msg">Message instance.</param>
     private void OnSaveFileDialog(Telbezo.DeviceFlashing.Messages.SaveFileDialogMessage msg)
     {
-        var result = true;
         var dialog = new Microsoft.Win32.SaveFileDialog();
         dialog.Filter = msg.Filter;
         dialog.Title = msg.Title;
         dialog.InitialDirectory = msg.InitialDirectory;
         dialog.FileName = msg.FileName;
-        var showResult = dialog.ShowDialog();
-        if (showResult.GetValueOrDefault() == result && showResult != null)
+        if (dialog.ShowDialog() == true)
         {
             msg.Execute(dialog.FileName);
             Close();
