@@ -93,12 +93,12 @@ public sealed partial class DeviceLicensingWindow : MahApps.Metro.Controls.Metro
     {
         var window = new LicenseRequestWindow();
         window.Owner = this;
-        var reference = (Telbezo.DeviceFlashing.ViewModels.DeviceLicensingViewModel)DataContext;
+        var licensingViewModel = (Telbezo.DeviceFlashing.ViewModels.DeviceLicensingViewModel)DataContext;
         var viewModel = (Telbezo.DeviceFlashing.ViewModels.DeviceLicenseRequestViewModel)window.DataContext;
 
-        viewModel.DeviceLicenseRequest.DeviceSerialNumber = reference.DeviceSerialNumber;
-        viewModel.DeviceLicenseRequest.DeviceName = reference.DeviceName;
-        viewModel.DeviceLicenseRequest.LicenseRequestKey = System.BitConverter.ToString(reference.KeyRequest).Replace("-", string.Empty);
+        viewModel.DeviceLicenseRequest.DeviceSerialNumber = licensingViewModel.DeviceSerialNumber;
+        viewModel.DeviceLicenseRequest.DeviceName = licensingViewModel.DeviceName;
+        viewModel.DeviceLicenseRequest.LicenseRequestKey = System.BitConverter.ToString(licensingViewModel.KeyRequest).Replace("-", string.Empty);
         window.Show();
     }
 
